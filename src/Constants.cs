@@ -1,0 +1,5 @@
+public class Constants {
+
+	public const string encodePassword = "parking-progress";
+	public const string gameDataFile = "gameData";
+}
