@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour {
 	int nonCrashBonus = 0;
 	int timeBonus = 0;
 	int multiBonus = 0;
-	float remainingTime = 0f;
+	float elapsedTime = 0f;
 	[HideInInspector] public bool multiGoNext = true;
 	int finishCount = 0;
 	int currentFinishIndex = 0;
@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour {
 		nonCrashBonus = 0;
 		timeBonus = 0;
 		multiBonus = 0;
-		remainingTime = 0;
+		elapsedTime = 0;
 		carRigidbody = InstantiateManager.instance.carRigidbody;
 		levelBonus = InstantiateManager.instance.levelBonus;
 		TriggerBack.isColliding = false;
@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour {
 				timer = 40f;
 			}
 			// Elapsed time restarts from the continue.
-			remainingTime = 0f;
+			elapsedTime = 0f;
 			timerImg.fillAmount = 0.5f;
 			isCarCrashed = false;
 			carHitCount = 0;
@@ -216,7 +216,7 @@ public class GameManager : MonoBehaviour {
 				FadeIn ();
 				// The cast applies before the multiply: timer 40 with 12.7 s elapsed gives 27 × 12
 				// = 324.
-				timeBonus = (int)(timer - remainingTime) * 12;
+				timeBonus = (int)(timer - elapsedTime) * 12;
 				GameUIManager.instance.ShowGameEndMenu (2);
 				GameUIManager.instance.ResetCarInput ();
 				GameUIManager.instance.SetScores ("TIME BONUS ", "LEVEL BONUS ", timeBonus, levelBonus);
@@ -272,7 +272,7 @@ public class GameManager : MonoBehaviour {
 			// The bar drains 1/timer per second from its current fill, so a full bar empties in
 			// timer seconds.
 			timerImg.fillAmount -= (1.0f / timer) * Time.deltaTime;
-			remainingTime += Time.deltaTime;
+			elapsedTime += Time.deltaTime;
 		}
 		if  (timerImg.fillAmount <= 0f) {
 			timer = 0f;
