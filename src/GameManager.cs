@@ -19,7 +19,7 @@ public class GameManager : MonoBehaviour {
 	int multiBonus = 0;
 	float elapsedTime = 0f;
 	[HideInInspector] public bool multiGoNext = true;
-	int finishCount = 0;
+	int lastFinishIndex = 0;
 	int currentFinishIndex = 0;
 	float timer = 0f;
 	private Image timerImg;
@@ -238,18 +238,18 @@ public class GameManager : MonoBehaviour {
 			if (carRigidbody.velocity.magnitude < 0.01f && InstantiateManager.instance.CheckFinish ()) {
 				// multiGoNext false stops one stop from advancing more than one spot; the run
 				// completes otherwise.
-				if (currentFinishIndex < finishCount && multiGoNext) {
+				if (currentFinishIndex < lastFinishIndex && multiGoNext) {
 					InstantiateManager.instance.SetMaterialColor (0, 255, 0);
 					// colliding with finish area, not last finish area
 					multiGoNext = false;
 					currentFinishIndex++;
-					Debug.Log ("not last, go on parking, finish index: " + currentFinishIndex+ "finish count: "+finishCount);
+					Debug.Log ("not last, go on parking, finish index: " + currentFinishIndex+ "finish count: "+lastFinishIndex);
 					InstantiateManager.instance.GoNextFinish (currentFinishIndex);
 				} else {
 					// succesful
 					FadeIn ();
-					// finishCount is the spot count minus one, so three spots give 3 × 240 = 720.
-					multiBonus =  (finishCount + 1) * 240;
+					// lastFinishIndex is the spot count minus one, so three spots give 3 × 240 = 720.
+					multiBonus =  (lastFinishIndex + 1) * 240;
 					GameUIManager.instance.ShowGameEndMenu (2);
 					GameUIManager.instance.ResetCarInput ();
 					GameUIManager.instance.SetScores ("MULTI BONUS ", "LEVEL BONUS ", multiBonus, levelBonus);
@@ -308,7 +308,7 @@ public class GameManager : MonoBehaviour {
 
 	private void InitMultiMode(){
 		// Stored as the last spot index, so a level with one spot goes straight to completion.
-		finishCount = InstantiateManager.instance.MultiFinishCount ()-1;
+		lastFinishIndex = InstantiateManager.instance.MultiFinishCount ()-1;
 		currentFinishIndex = 0;
 		if (PersistentData.instance.selectedLevel < PersistentData.instance.unlockedMulti) {
 			levelBonus = 0;
